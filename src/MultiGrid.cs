@@ -17,6 +17,11 @@ namespace ValvaTor
     public bool     AllowMultiSelect ;
     public bool     AllowMultiSelectFooter ;
 
+    public MultiGrid()
+    {
+      Init += new EventHandler(OnInit);
+    }
+
     public ArrayList SelectedItems
     {
       get
