@@ -64,6 +64,12 @@ namespace ValvaTor
     {
       ClearSelection();
     }
+
+    private void OnItemCreated(object sender, DataGridItemEventArgs e)
+    {
+      if (e.Item.ItemType == ListItemType.Footer)
+        ((LinkButton)e.Item.FindControl("lnkDeselect")).Click += new EventHandler(OnDeselect);
+    }
     #endregion
     
     private void AddSelectColumn()
@@ -72,6 +78,8 @@ namespace ValvaTor
       col.ItemStyle.BackColor = Color.SkyBlue ;
       col.ItemTemplate = new SelectColumnTemplate();
       col.FooterTemplate = new SelectFooterTemplate();
+      ShowFooter |= AllowMultiSelectFooter ;
+      ItemCreated += new DataGridItemEventHandler(OnItemCreated);
       // Inserting at 0 rather than appending puts the checkbox in the cell that the readers index.
       Columns.AddAt(0, col);
     }      
