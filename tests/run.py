@@ -3,7 +3,7 @@
 import os, re, signal, subprocess, time, urllib.parse, urllib.request
 
 URL = "http://127.0.0.1:8080/Default.aspx"
-server = subprocess.Popen([os.path.dirname(__file__) + "/../example/serve"], start_new_session=True, stdout=subprocess.DEVNULL)
+server = subprocess.Popen([os.path.dirname(os.path.abspath(__file__)) + "/../example/serve"], start_new_session=True, stdout=subprocess.DEVNULL)
 passed = failed = 0
 
 def check(name, ok):
@@ -29,8 +29,8 @@ try:
       time.sleep(1)
   grid, plain = page.split('id="Plain"')
   boxes = re.findall(r'SkyBlue;"><input id="\w+" type="checkbox" name="([^"]+)"', grid)
-  two = {boxes[0]: "on", boxes[2]: "on"}
   check("each row leads with a sky-blue checkbox", len(boxes) == 3)
+  two = {boxes[0]: "on", boxes[2]: "on"}
   check("footer shows Deselect all", ">Deselect all</a>" in grid)
   page = post(page, ShowButton="", **two)
   check("button names the ticked rows, still ticked", "Selected: Apple Plum;" in page and ticked(page) == ["Apple", "Plum"])
