@@ -35,7 +35,7 @@ namespace ValvaTor
         foreach (DataGridItem g in Items)
         {
           // Relies on AddSelectColumn having placed the select column at index 0.
-          CheckBox cb = (CheckBox)((TableRow)g).Cells[0].Controls[0];
+          CheckBox cb = (CheckBox)g.Cells[0].Controls[0];
           if (cb.Checked)
             list.Add(g);
         }               
@@ -48,7 +48,7 @@ namespace ValvaTor
     {
       foreach (DataGridItem g in Items)
       {
-        CheckBox cb = (CheckBox)((TableRow)g).Cells[0].Controls[0];
+        CheckBox cb = (CheckBox)g.Cells[0].Controls[0];
         cb.Checked = false ;
       }      
     }
