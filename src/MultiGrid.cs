@@ -32,12 +32,12 @@ namespace ValvaTor
           return null ;
         
         ArrayList list = new ArrayList();
-        foreach (DataGridItem g in Items)
+        foreach (DataGridItem item in Items)
         {
           // Relies on AddSelectColumn having placed the select column at index 0.
-          CheckBox cb = (CheckBox)g.Cells[0].Controls[0];
+          CheckBox cb = (CheckBox)item.Cells[0].Controls[0];
           if (cb.Checked)
-            list.Add(g);
+            list.Add(item);
         }               
       
         return list;
@@ -46,9 +46,9 @@ namespace ValvaTor
 
     public void ClearSelection()
     {
-      foreach (DataGridItem g in Items)
+      foreach (DataGridItem item in Items)
       {
-        CheckBox cb = (CheckBox)g.Cells[0].Controls[0];
+        CheckBox cb = (CheckBox)item.Cells[0].Controls[0];
         cb.Checked = false ;
       }      
     }
